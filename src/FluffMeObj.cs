@@ -1,0 +1,27 @@
+using System.Collections;
+using UnityEngine;
+
+public class FluffMeObj : MonoBehaviour
+{
+    private void Start()
+    {
+        Screen.orientation = ScreenOrientation.LandscapeLeft;
+        // This scene uses a 3:2 camera aspect, while the others use 1.7708334.
+        Camera.main.aspect = 1.5f;
+    }
+
+    private void Update()
+    {
+        Screen.orientation = ScreenOrientation.LandscapeLeft;
+    }
+
+    public IEnumerator NeedleWork(GameObject obj)
+    {
+        yield return new WaitForSeconds(0.51f);
+    }
+
+    private void OnNextBtn()
+    {
+        UnityEngine.Application.LoadLevel("7DressMe");
+    }
+}

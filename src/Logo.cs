@@ -6,7 +6,7 @@ public class Logo : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-
+        StartLogo();
     }
 
     /// <summary>

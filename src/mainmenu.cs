@@ -45,7 +45,9 @@ loadingSc.SetActive(true);	}
 	}
 	//more games button onmouse event
 	public void OnMoreGames()
-	{	}
+	{	
+	TsAdsManager.MoreGames();	
+	}
 	public GameObject loadingSc;
 
 public GameObject PravicyCanvas;

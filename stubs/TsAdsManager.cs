@@ -9,4 +9,5 @@ public static class TsAdsManager
     public static void showvungleAds() => Debug.Log("[ads] a video ad would show");
     public static void showfb() => Debug.Log("[ads] an interstitial ad would show");
     public static void RateUs() => Debug.Log("[ads] the store's rating page would open");
+    public static void MoreGames() => Debug.Log("[ads] the store's page of more games would open");
 }

@@ -1,0 +1,121 @@
+// The scenes, built in code as the engine would load them: each holds the objects its scripts find
+// by name, reach by index or are handed in a field, with the components they use. There is no art:
+// a sprite is an empty SpriteRenderer. Objects shown only at the end wait off-screen.
+using System;
+using UnityEngine;
+
+public static partial class Player
+{
+    /// <summary>In build order.</summary>
+    static readonly (string name, Action build)[] Scenes =
+    {
+        ("1MainMenu", MainMenu),
+        ("2Selection", Selection),
+    };
+
+    static GameObject Obj(string name, float x = 0f, float y = 0f, GameObject parent = null)
+    {
+        var g = new GameObject(name);
+        if (parent) g.transform.parent = parent.transform;
+        g.transform.localPosition = new Vector3(x, y);
+        g.transform.localScale = new Vector3(1f, 1f, 1f);
+        return g;
+    }
+
+    static GameObject SpriteObj(string name, float x = 0f, float y = 0f, GameObject parent = null, int order = 0)
+    {
+        var g = Obj(name, x, y, parent);
+        g.AddComponent<SpriteRenderer>().sortingOrder = order;
+        return g;
+    }
+
+    static GameObject ButtonObj(string name, float x, float y, GameObject target, string message, GameObject parent = null, int order = 20)
+    {
+        var g = SpriteObj(name, x, y, parent, order);
+        g.AddComponent<BoxCollider>();
+        var b = g.AddComponent<tk2dButton>();
+        b.targetObject = target;
+        b.messageName = message;
+        return g;
+    }
+
+    static AudioSource Sound(string name) => Obj(name).AddComponent<AudioSource>();
+
+    static GameObject Hidden(GameObject g)
+    {
+        g.SetActive(false);
+        return g;
+    }
+
+    static GameObject Scaled(GameObject g, float scale)
+    {
+        g.transform.localScale = new Vector3(scale, scale, scale);
+        return g;
+    }
+
+    static GameObject CameraObj()
+    {
+        var g = Obj("Camera");
+        g.transform.localPosition = new Vector3(0f, 0f, -10f);
+        g.AddComponent<Camera>();
+        return g;
+    }
+
+    /// <summary>Four particle effects to pick from, and their sound.</summary>
+    static void Finale()
+    {
+        var f = Obj("FinalParticles");
+        for (int i = 0; i < 4; i++) Obj("Particles" + i, 0f, 0f, f).AddComponent<ParticleSystem>();
+        Sound("ParSound");
+    }
+
+    static void MainMenu()
+    {
+        var cam = CameraObj();
+        var menu = cam.AddComponent<mainmenu>();
+        cam.AddComponent<Logo>();
+        Sound("BgSound");
+        var group = Obj("MainMenu", 0f, -8f);
+        SpriteObj("Logo", -3.08f, 4f, group);
+        ButtonObj("Play", -0.48f, -5f, cam, "OnPlay", group);
+        ButtonObj("privacybtn", 5.6f, -3f, cam, "privacyBtn", group);
+        ButtonObj("RateUs", 5.6f, 2.9f, cam, "OnRateUs", group);
+        ButtonObj("MoreGames", 4.4f, 2.9f, cam, "OnMoreGames", group);
+        menu.privacyBtnCheck = Hidden(SpriteObj("Privacy", 0f, 0f, null, 30));
+        ButtonObj("OK", 0f, -3f, cam, "okBtn", menu.privacyBtnCheck, 31);
+        Scaled(SpriteObj("Kids", -2f, 1f), 0f);
+        Scaled(SpriteObj("Fun", 0f, 1f), 0f);
+        Scaled(SpriteObj("Studio", 2f, 1f), 0f);
+        SpriteObj("HatAnim", 0f, -1f).AddComponent<tk2dSpriteAnimator>().DefaultClip = new tk2dSpriteAnimationClip { frames = 12, fps = 12f };
+        var exit = Obj("ExitDialog", 20f, 0f);
+        exit.AddComponent<ExitDialog>();
+        ButtonObj("Yes", -1.5f, -1f, exit, "BtnYes", exit);
+        ButtonObj("No", 1.5f, -1f, exit, "BtnNo", exit);
+        var loading = Obj("LoadingScreen");
+        var screen = loading.AddComponent<loadingSceen>();
+        screen.fill = SpriteObj("fill", 0f, -2f, loading, 41);
+        screen.fill.AddComponent<tk2dClippedSprite>();
+        SpriteObj("LogoL", 0f, 1f, loading, 41);
+        screen.menObj = group;
+        screen.exitBox = exit;
+        menu.loadingSc = Hidden(loading);
+    }
+
+    static void Selection()
+    {
+        CameraObj();
+        var controller = Obj("Controller");
+        var selection = controller.AddComponent<SelectionObj>();
+        selection.DoorOpen = new Sprite { name = "DoorOpen" };
+        selection.DoorClose = new Sprite { name = "DoorClose" };
+        var custs = Scaled(Obj("Custs", -5.5f, -0.17f), 0.5f);
+        for (int i = 0; i < 2; i++) Hidden(SpriteObj("Customer" + i, 0f, 0f, custs, 3));
+        ButtonObj("Door", -4.5f, 0f, controller, "DoorWork", null, 2).GetComponent<SpriteRenderer>().sprite = selection.DoorClose;
+        Sound("DoorSound");
+        var thinks = Obj("Thinks", 1.5f, 2f);
+        for (int i = 0; i < 4; i++) Hidden(Scaled(SpriteObj("Think" + i, 0f, 0f, thinks), 0f));
+        Sound("PlaySound");
+        ButtonObj("NextBtn", 10f, -2.47f, controller, "OnNextBtn");
+        Finale();
+    }
+}

@@ -85,7 +85,7 @@ public static partial class Player
         Input.mousePosition = new Vector3(Math.Clamp(s.x, 0f, 1360f), Math.Clamp(s.y, 0f, 768f));
     }
 
-    static bool Press(string name)
+    public static bool Press(string name)
     {
         var g = Find(name, true);
         if (g == null)
@@ -99,7 +99,7 @@ public static partial class Player
         return true;
     }
 
-    static void MoveTo(Vector3 to)
+    public static void MoveTo(Vector3 to)
     {
         var from = pointer;
         for (int i = 1; i <= FramesPerDragPoint; i++)
@@ -109,7 +109,7 @@ public static partial class Player
         }
     }
 
-    static void Release()
+    public static void Release()
     {
         Engine.MouseHeld = false;
         Engine.Frame();

@@ -11,6 +11,10 @@ public static partial class Player
     {
         ("1MainMenu", MainMenu),
         ("2Selection", Selection),
+        ("3Forest", Forest),
+        ("4Deliver", Deliver),
+        ("5WoodCutting", WoodCutting),
+        ("7TimberCutting", TimberCutting),
     };
 
     static GameObject Obj(string name, float x = 0f, float y = 0f, GameObject parent = null)
@@ -36,6 +40,27 @@ public static partial class Player
         var b = g.AddComponent<tk2dButton>();
         b.targetObject = target;
         b.messageName = message;
+        return g;
+    }
+
+    /// <summary>A UI button in the canvas, wired to its handler, not interactable until the stage begins.</summary>
+    static GameObject UiButton(string name, float x, float y, GameObject canvas, Action onClick)
+    {
+        var g = SpriteObj(name, x, y, canvas, 20);
+        g.AddComponent<BoxCollider>();
+        var b = g.AddComponent<UnityEngine.UI.Button>();
+        b.interactable = false;
+        b.onClick = onClick;
+        return g;
+    }
+
+    /// <summary>A draggable tool or part with its sprite; the drag script adds its collider.</summary>
+    static T Draggable<T>(string name, float x, float y, GameObject parent = null, int order = 10) where T : Component =>
+        SpriteObj(name, x, y, parent, order).AddComponent<T>();
+
+    static GameObject Clear(GameObject g)
+    {
+        g.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
         return g;
     }
 
@@ -117,5 +142,77 @@ public static partial class Player
         Sound("PlaySound");
         ButtonObj("NextBtn", 10f, -2.47f, controller, "OnNextBtn");
         Finale();
+    }
+
+    static void Forest()
+    {
+        CameraObj();
+        var controller = Obj("Controller");
+        var forest = controller.AddComponent<ForestObj>();
+        ButtonObj("StartBtn", 0f, -1f, controller, "StartBtnClick");
+        Obj("Hand", 1f, -1.4f).AddComponent<HandRight>();
+        forest.canvas = Obj("Canvas");
+        forest.Btns = new[] { UiButton("Left", -5f, -3f, forest.canvas, forest.leftBtnC), UiButton("Right", 5f, -3f, forest.canvas, forest.RightBtnC) };
+        SpriteObj("CutterMan", -1.16f, -2.35f, null, 4).AddComponent<Animator>();
+        forest.particleWood = Obj("particleWood", 0f, -1.5f);
+        forest.particleWood.AddComponent<ParticleSystem>();
+        Sound("AxeHit");
+        forest.cutt = Scaled(SpriteObj("cutt", 0f, -1.5f, null, 3), 0f);
+        forest.Fill = SpriteObj("Fill", -6f, 0f);
+        forest.Fill.GetComponent<SpriteRenderer>().size = new Vector2(0.5f, 1.5f);
+        var tree = Obj("Tree");
+        for (int i = 0; i < 5; i++) SpriteObj("Segment" + i, 0f, 1.308f * i - 1.5f, tree, 2);
+        var piece = SpriteObj("Piece", 0f, 0f, null, 5);
+        piece.AddComponent<Rigidbody2D>();
+        forest.PiecePrefab = Engine.Prefab(piece);
+        ButtonObj("NextBtn", 10f, -2.47f, controller, "OnNextBtn");
+        Finale();
+    }
+
+    static void Deliver()
+    {
+        CameraObj();
+        var controller = Obj("Controller");
+        controller.AddComponent<DeliverObj>();
+        var truck = Obj("Truck");
+        truck.AddComponent<Animator>().enabled = false;
+        for (int i = 1; i <= 3; i++)
+        {
+            Clear(SpriteObj("PLog" + i, 0.6f + 0.6f * i, -1f, truck, 5));
+            Draggable<DeliverDrag>("Log" + i, -5.5f + 1.5f * i, -2.5f);
+        }
+        Obj("Hand", -2.5f, -1.8f).AddComponent<HandMove>();
+        Sound("TouchSound");
+        Sound("EngineSound");
+        ButtonObj("NextBtn", 10f, -2.62f, controller, "OnNextBtn");
+        Finale();
+    }
+
+    static void WoodCutting()
+    {
+        CameraObj();
+        var controller = Obj("Controller");
+        controller.AddComponent<TimberMarkObj>();
+        Draggable<TimberMarkDrag>("Marker", -3f, -2f);
+        SpriteObj("ShowCut", 0f, 0f, null, 5).GetComponent<SpriteRenderer>().enabled = false;
+        Sound("TouchSound");
+        ButtonObj("NextBtn", 3.62f, -2.47f, controller, "OnNextBtn");
+    }
+
+    static void TimberCutting()
+    {
+        CameraObj();
+        var controller = Obj("Controller");
+        controller.AddComponent<TimberCuttingObj>();
+        Draggable<TimberCuttingDrag>("Saw", -4f, -2.5f);
+        var work = Obj("SaawWork");
+        for (int i = 0; i < 2; i++)
+        {
+            var guide = Clear(SpriteObj("Guide" + i, -1f + 2f * i, 0.5f, work, 5));
+            guide.AddComponent<SawEffect>().enabled = false;
+            Hidden(SpriteObj("Cut" + i, 0f, 0f, guide, 6));
+        }
+        Sound("TouchSound");
+        ButtonObj("NextBtn", 3.62f, -2.47f, controller, "OnNextBtn");
     }
 }

@@ -109,6 +109,8 @@ public class MenuTests
         Do("wait 0.7");
         Assert.Equal(new Vector3(3.62f, -2.47f), At("NextBtn"));
         Celebrated();
+        Do("tap NextBtn");
+        Assert.Equal("3Forest", Application.loadedLevelName);
     }
 
     [Fact]

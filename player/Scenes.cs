@@ -15,6 +15,11 @@ public static partial class Player
         ("4Deliver", Deliver),
         ("5WoodCutting", WoodCutting),
         ("7TimberCutting", TimberCutting),
+        ("8Nailed", Nailed),
+        ("9ScrewsFit", ScrewsFit),
+        ("10SandPaper", SandPaper),
+        ("11Painting", Painting),
+        ("12Packing", Packing),
     };
 
     static GameObject Obj(string name, float x = 0f, float y = 0f, GameObject parent = null)
@@ -86,6 +91,21 @@ public static partial class Player
         return g;
     }
 
+    /// <summary>Four items, ThinkNmbr 0 to 3, hidden and alike; parts fills each one.</summary>
+    static GameObject Items(string name, float x, float y, Action<GameObject> parts)
+    {
+        var g = Obj(name, x, y);
+        for (int i = 0; i < 4; i++) parts(Hidden(SpriteObj("Item" + i, 0f, 0f, g, 1)));
+        return g;
+    }
+
+    /// <summary>The camera, and the Controller that carries the stage's script.</summary>
+    static T Stage<T>() where T : Component
+    {
+        CameraObj();
+        return Obj("Controller").AddComponent<T>();
+    }
+
     /// <summary>Four particle effects to pick from, and their sound.</summary>
     static void Finale()
     {
@@ -128,17 +148,15 @@ public static partial class Player
 
     static void Selection()
     {
-        CameraObj();
-        var controller = Obj("Controller");
-        var selection = controller.AddComponent<SelectionObj>();
+        var selection = Stage<SelectionObj>();
+        var controller = selection.gameObject;
         selection.DoorOpen = new Sprite { name = "DoorOpen" };
         selection.DoorClose = new Sprite { name = "DoorClose" };
         var custs = Scaled(Obj("Custs", -5.5f, -0.17f), 0.5f);
         for (int i = 0; i < 2; i++) Hidden(SpriteObj("Customer" + i, 0f, 0f, custs, 3));
         ButtonObj("Door", -4.5f, 0f, controller, "DoorWork", null, 2).GetComponent<SpriteRenderer>().sprite = selection.DoorClose;
         Sound("DoorSound");
-        var thinks = Obj("Thinks", 1.5f, 2f);
-        for (int i = 0; i < 4; i++) Hidden(Scaled(SpriteObj("Think" + i, 0f, 0f, thinks), 0f));
+        Items("Thinks", 1.5f, 2f, item => Scaled(item, 0f));
         Sound("PlaySound");
         ButtonObj("NextBtn", 10f, -2.47f, controller, "OnNextBtn");
         Finale();
@@ -146,9 +164,8 @@ public static partial class Player
 
     static void Forest()
     {
-        CameraObj();
-        var controller = Obj("Controller");
-        var forest = controller.AddComponent<ForestObj>();
+        var forest = Stage<ForestObj>();
+        var controller = forest.gameObject;
         ButtonObj("StartBtn", 0f, -1f, controller, "StartBtnClick");
         Obj("Hand", 1f, -1.4f).AddComponent<HandRight>();
         forest.canvas = Obj("Canvas");
@@ -171,9 +188,7 @@ public static partial class Player
 
     static void Deliver()
     {
-        CameraObj();
-        var controller = Obj("Controller");
-        controller.AddComponent<DeliverObj>();
+        var controller = Stage<DeliverObj>().gameObject;
         var truck = Obj("Truck");
         truck.AddComponent<Animator>().enabled = false;
         for (int i = 1; i <= 3; i++)
@@ -190,9 +205,7 @@ public static partial class Player
 
     static void WoodCutting()
     {
-        CameraObj();
-        var controller = Obj("Controller");
-        controller.AddComponent<TimberMarkObj>();
+        var controller = Stage<TimberMarkObj>().gameObject;
         Draggable<TimberMarkDrag>("Marker", -3f, -2f);
         SpriteObj("ShowCut", 0f, 0f, null, 5).GetComponent<SpriteRenderer>().enabled = false;
         Sound("TouchSound");
@@ -201,9 +214,7 @@ public static partial class Player
 
     static void TimberCutting()
     {
-        CameraObj();
-        var controller = Obj("Controller");
-        controller.AddComponent<TimberCuttingObj>();
+        var controller = Stage<TimberCuttingObj>().gameObject;
         Draggable<TimberCuttingDrag>("Saw", -4f, -2.5f);
         var work = Obj("SaawWork");
         for (int i = 0; i < 2; i++)
@@ -214,5 +225,125 @@ public static partial class Player
         }
         Sound("TouchSound");
         ButtonObj("NextBtn", 3.62f, -2.47f, controller, "OnNextBtn");
+    }
+
+    static void Nailed()
+    {
+        var nailed = Stage<NailedObj>();
+        string[] parts = { "Top", "Leg1", "Leg2" };
+        Items("Thinks", -6f, 0f, item => { foreach (var p in parts) SpriteObj(p, 0f, -6f, item, 10); });
+        Items("PlacedObj", 0f, 0f, item =>
+        {
+            Clear(SpriteObj("PTop", -2.5f, 1.5f, item, 5));
+            Clear(SpriteObj("PLeg1", -3.5f, -1f, item, 5));
+            Clear(SpriteObj("PLeg2", -1.5f, -1f, item, 5));
+        });
+        SpriteObj("Gun", -2.07f, -7f, null, 12);
+        var glue = Obj("GlueColl");
+        for (int i = 0; i < 4; i++) Hidden(SpriteObj("Drop", 0f, 0f, Hidden(SpriteObj("Glue" + i, -4f + i, 0.5f, glue, 6)), 7));
+        Sound("TouchSound");
+        nailed.nextButton = ButtonObj("NextBtn", 10f, -2.9f, nailed.gameObject, "OnNextBtn");
+        nailed.nextButton.GetComponent<tk2dButton>().enabled = false;
+        nailed.rateUsBox = Hidden(SpriteObj("RateUsBox", 0f, 0f, null, 30));
+        Finale();
+    }
+
+    /// <summary>A nail or screw: one collider to drag it by, one for the hammer or driver to touch.</summary>
+    static GameObject Fastener<T>(string name) where T : Component
+    {
+        var g = SpriteObj(name, -6f, -5f, null, 15);
+        g.tag = name;
+        g.AddComponent<BoxCollider>();
+        g.AddComponent<BoxCollider>();
+        g.AddComponent<Rigidbody>();
+        g.AddComponent<T>();
+        Hidden(SpriteObj("Fitted", 0f, 0f, g, 16));
+        return Engine.Prefab(g);
+    }
+
+    /// <summary>A tool dragged home again, with the child it hits with and its small touching collider.</summary>
+    static void Tool(string name, float x, float y, string hitting, string touching)
+    {
+        var tool = SpriteObj(name, x, y, null, 20);
+        tool.AddComponent<ScrewsFitDrag>();
+        Hidden(SpriteObj(hitting, 0f, 0f, tool, 21));
+        Obj(touching, 0f, 0f, tool).AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 1f);
+    }
+
+    static void ScrewsFit()
+    {
+        var screws = Stage<ScrewsFitObj>();
+        Items("PlacedObj", 0f, 0f, item => { });
+        screws.NailPrefab = Fastener<NailControl>("Nail");
+        screws.ScrewPrefab = Fastener<ScrewControl>("Screw");
+        var rotater = SpriteObj("Rotater", 0f, 0f, null, 30);
+        rotater.AddComponent<DragRotation>();
+        screws.ScrewPrefab.GetComponent<ScrewControl>().RotaterPrefab = Engine.Prefab(rotater);
+        ButtonObj("NailBtn", -6f, 2f, screws.gameObject, "NailClick");
+        ButtonObj("ScrewBtn", -6f, 0.5f, screws.gameObject, "ScrewClick");
+        Obj("NailLoc", -4.5f, 2f);
+        Obj("ScrewLoc", -4.5f, 0.5f);
+        var pinned = Obj("Pinned");
+        for (int i = 0; i < 6; i++) SpriteObj("Pin" + i, 1.5f + 1.5f * (i % 3), i < 3 ? 2.5f : 1f, pinned, 5);
+        Tool("Hammer", -0.7795f, 0.5799f, "Hitting", "HammerCol");
+        Tool("ScrewDriver", 0.7119f, -0.906f, "Turning", "DriverCol");
+        Sound("HammerSound");
+        Sound("RanchSound");
+        Sound("TouchSound");
+        screws.grid1 = SpriteObj("grid1", -5f, 1.25f);
+        screws.grid2 = SpriteObj("grid2", 3f, 1.75f);
+        ButtonObj("NextBtn", 10f, -2.47f, screws.gameObject, "OnNextBtn");
+        Finale();
+    }
+
+    static void SandPaper()
+    {
+        var controller = Stage<SandPaperObj>().gameObject;
+        Items("PlacedObj", 0f, 0f, item => { });
+        Draggable<SandPaperDrag>("Paper", -4f, -2.5f);
+        Clear(SpriteObj("PPaper", 0f, 0f, null, 5));
+        Sound("TouchSound");
+        ButtonObj("NextBtn", 3.62f, -2.47f, controller, "OnNextBtn");
+    }
+
+    static void Painting()
+    {
+        var controller = Stage<PaintingObj>().gameObject;
+        Items("PlacedObj", 0f, 0f, item =>
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                var part = SpriteObj("Part" + i, -1.5f + 1.5f * i, 0.5f, item, 2);
+                part.AddComponent<BoxCollider>();
+                part.AddComponent<Rigidbody>();
+                part.AddComponent<Coloring>();
+            }
+        });
+        Items("Canvas", 4.5f, 2.5f, item => { }).AddComponent<ShowImage>();
+        string[] paints = { "Red", "Green", "Blue" };
+        for (int i = 0; i < 3; i++)
+        {
+            var paint = Draggable<PaintingDrag>(paints[i], -4f + 1.5f * i, -2.8f).gameObject;
+            paint.GetComponent<SpriteRenderer>().color = new Color(i == 0 ? 1f : 0f, i == 1 ? 1f : 0f, i == 2 ? 1f : 0f);
+            SpriteObj("Tip", 0f, 0.4f, paint, 11);
+            SpriteObj("Shadow", 0f, -0.4f, paint, 9);
+        }
+        Sound("TouchSound");
+        ButtonObj("NextBtn", 3.62f, -2.47f, controller, "OnNextBtn");
+    }
+
+    /// <summary>The painted item (PlacedObj) is carried in from 11Painting.</summary>
+    static void Packing()
+    {
+        var controller = Stage<PackingObj>().gameObject;
+        string[] pieces = { "Side", "Lid", "Front" };
+        Items("CartonsObj", 2f, 0f, item => { foreach (var p in pieces) SpriteObj(p, 5f, -5f, item, 10); });
+        Items("CartonsPlaced", 0f, 0f, item =>
+        {
+            for (int i = 0; i < 3; i++) Clear(SpriteObj("P" + pieces[i], -1f + 1.5f * i, 2f, item, 5));
+        });
+        Sound("TouchSound");
+        ButtonObj("NextBtn", 10f, -2.27f, controller, "OnNextBtn");
+        Finale();
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -8,7 +9,11 @@ using Xunit;
 
 static class Support
 {
-    public static void Open(string scene) => Player.Open(scene);
+    public static void Open(string scene)
+    {
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        Player.Open(scene);
+    }
     public static void Do(params string[] commands)
     {
         foreach (var c in commands) Player.Do(c);
@@ -17,6 +22,7 @@ static class Support
     public static T Get<T>(string name) => Player.Find(name).GetComponent<T>();
     public static Vector3 At(string name) => Player.Find(name).transform.position;
     public static bool Shown(string name) => Player.Find(name).activeInHierarchy;
+    public static float Alpha(string name) => Get<SpriteRenderer>(name).color.a;
 
     public static string Output(Action action)
     {

@@ -131,7 +131,8 @@ public class TimberTests
         Assert.True(Shown("Cut1"));
         Assert.Equal(0f, Get<SpriteRenderer>("Saw").color.a);
         Assert.Null(Get<TimberCuttingDrag>("Saw"));
-        Assert.Contains("8Nailed", Output(() => Do("tap NextBtn")));
+        Do("tap NextBtn");
+        Assert.Equal("8Nailed", Application.loadedLevelName);
     }
 
     [Fact]

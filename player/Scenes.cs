@@ -20,6 +20,9 @@ public static partial class Player
         ("10SandPaper", SandPaper),
         ("11Painting", Painting),
         ("12Packing", Packing),
+        ("13CatchingTools", CatchingTools),
+        ("14CashRegister", CashRegister),
+        ("FluffMe", FluffMe),
     };
 
     static GameObject Obj(string name, float x = 0f, float y = 0f, GameObject parent = null)
@@ -68,6 +71,8 @@ public static partial class Player
         g.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
         return g;
     }
+
+    static AudioClip Clip(string name) => new AudioClip { name = name };
 
     static AudioSource Sound(string name) => Obj(name).AddComponent<AudioSource>();
 
@@ -144,6 +149,16 @@ public static partial class Player
         screen.menObj = group;
         screen.exitBox = exit;
         menu.loadingSc = Hidden(loading);
+        var sounds = Obj("SoundManager");
+        var manager = sounds.AddComponent<SoundManager>();
+        manager.ManagerAudio = sounds.AddComponent<AudioSource>();
+        manager.CraneSound = Clip("CraneSound");
+        manager.ExplosionSound = Clip("ExplosionSound");
+        manager.DrillSound = Clip("DrillSound");
+        manager.ScrewDriverSound = Clip("ScrewDriverSound");
+        manager.MixerSound = Clip("MixerSound");
+        manager.idletruck = Clip("idletruck");
+        manager.CharSound = new[] { Clip("CharSound0"), Clip("CharSound1") };
     }
 
     static void Selection()
@@ -345,5 +360,47 @@ public static partial class Player
         Sound("TouchSound");
         ButtonObj("NextBtn", 10f, -2.27f, controller, "OnNextBtn");
         Finale();
+    }
+
+    static void CatchingTools()
+    {
+        var catching = Stage<CatchingObj>();
+        catching.TextCatch = SpriteObj("TextCatch", 0f, 2.5f, null, 5);
+        catching.PrefabsTools = new GameObject[14];
+        for (int i = 0; i < 14; i++) catching.PrefabsTools[i] = Engine.Prefab(SpriteObj("Tool" + i, 0f, 0f, null, 8));
+        Obj("MovingObj", -5.42f, 3f);
+        Draggable<CatchingDrag>("Catcher", 0f, -2.92f);
+        ButtonObj("NextBtn", 5.5f, 3f, catching.gameObject, "OnNextBtn");
+    }
+
+    static void CashRegister()
+    {
+        var register = Stage<CashRegisterObj>();
+        var controller = register.gameObject;
+        var custs = Obj("Custs", -4f, 0f);
+        for (int i = 0; i < 2; i++) Hidden(SpriteObj("Customer" + i, 0f, 0f, custs, 3));
+        Items("CartonsPlaced", 0f, 1.5f, item => { });
+        ButtonObj("Cash", 0f, -1f, controller, "CashClick");
+        register.notes = Hidden(Obj("Notes", 4f, 0f));
+        for (int i = 0; i < 4; i++) SpriteObj("Note" + i, 0f, 0f, register.notes, 6);
+        SpriteObj("Drawer", -8.5f, -0.8354f, null, 4);
+        var next = Obj("NextBtn", -3.89f, -6f);
+        ButtonObj("ReplayBtn", -0.7f, 0f, controller, "OnReplayBtn", next);
+        ButtonObj("HomeBtn", 0.7f, 0f, controller, "OnHomeBtn", next);
+        ButtonObj("RateUs", 5.8f, 3.2f, controller, "OnRateUs");
+        var money = Draggable<CashRegisterDrag>("Money", 3f, -2.5f).gameObject;
+        Hidden(SpriteObj("Bill", 0f, 0.5f, money, 11));
+        Sound("TouchSound");
+        Finale();
+    }
+
+    static void FluffMe()
+    {
+        var controller = Stage<FluffMeObj>().gameObject;
+        Draggable<FluffMeDrag>("Brush", -5f, -2.5f);
+        SpriteObj("PBrush", 0f, -1.2f, null, 10).GetComponent<SpriteRenderer>().enabled = false;
+        Sound("BrushSound");
+        Sound("BlowerSound");
+        ButtonObj("NextBtn", 10f, -2.47f, controller, "OnNextBtn");
     }
 }

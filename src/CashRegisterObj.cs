@@ -16,10 +16,8 @@ public class CashRegisterObj : MonoBehaviour {
 		Camera.main.aspect = 1360f / 768f;
 		// counter is static and survives scene loads, so it is reset here on each load.
 		counter = 0;
-		// ThinkNmbr picks the carton set and ChrctrNmbr the customer; both are child indexes, so
-		// each must stay below its parent's child count.
-		GameManager.Instance.ThinkNmbr = 3;
-		GameManager.Instance.ChrctrNmbr = 0;
+		// ThinkNmbr picks the carton set and ChrctrNmbr the customer, as 2Selection chose them; both
+		// are child indexes, so each must stay below its parent's child count.
 		GameObject.Find("Custs").transform.GetChild(GameManager.Instance.ChrctrNmbr).gameObject.SetActive(true);
 		GameObject.Find("CartonsPlaced").transform.GetChild(GameManager.Instance.ThinkNmbr).gameObject.SetActive(true);
 
@@ -116,6 +114,6 @@ public class CashRegisterObj : MonoBehaviour {
 	}
 	public void OnRateUs()
 	{
-		
+		TsAdsManager.RateUs();
 	}
 }

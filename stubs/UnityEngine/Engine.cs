@@ -97,7 +97,7 @@ namespace UnityEngine
         static IEnumerable<MonoBehaviour> Behaviours() =>
             objects.ToArray().SelectMany(g => g.comps.ToArray()).OfType<MonoBehaviour>().Where(b => !b.dead && b.gameObject.activeInHierarchy);
 
-        static IEnumerable<Collider> Colliders() =>
+        static List<Collider> Colliders() =>
             objects.Where(g => g.activeInHierarchy).SelectMany(g => g.comps).OfType<Collider>().Where(c => c.enabled).ToList();
 
         static void Pointer()
@@ -131,7 +131,7 @@ namespace UnityEngine
         /// <summary>Two colliders that start to overlap, one of them with a Rigidbody, each get OnTriggerEnter.</summary>
         static void Triggers()
         {
-            var all = Colliders().ToList();
+            var all = Colliders();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)

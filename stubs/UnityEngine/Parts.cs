@@ -43,7 +43,6 @@ namespace UnityEngine
         internal readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
         public void SetBool(string name, bool value) => bools[name] = value;
-        public bool GetBool(string name) => bools.TryGetValue(name, out var b) && b;
     }
 
     /// <summary>A box in the x-y plane, scaled by the object; rotation is left out.</summary>

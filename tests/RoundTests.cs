@@ -13,10 +13,10 @@ public class RoundTests
         Open("13CatchingTools");
         Do("wait 1.9");
         Assert.Equal(2.5f, Find("TextCatch").transform.localPosition.y, 3);
-        float x = At("MovingObj").x;
         Do("wait 1.2");
         Assert.Equal(5.42f, Find("TextCatch").transform.localPosition.y, 3);
-        Assert.NotEqual(x, At("MovingObj").x);
+        var xs = Enumerable.Range(0, 4).Select(_ => { Do("wait 0.04"); return At("MovingObj").x; });
+        Assert.True(xs.Distinct().Count() > 1);
         var tools = Enumerable.Range(0, 14).Select(i => Find("Tool" + i + "(Clone)")).Where(t => t != null).ToList();
         Assert.NotEmpty(tools);
         Assert.All(tools, t => Assert.Equal(3f, t.transform.position.y, 3));

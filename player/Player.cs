@@ -8,7 +8,7 @@ using UnityEngine;
 public static partial class Player
 {
     const int FramesPerDragPoint = 10;
-    const string Usage = "commands: tap NAME | drag NAME X Y [X Y ...] | key escape | wait SECONDS | load NAME | show NAME | quit";
+    const string Usage = "commands: tap NAME | drag NAME X Y [X Y ...] | key escape | net on|off | wait SECONDS | load NAME | show NAME | quit";
     static Vector3 pointer;
 
     public static void Main()
@@ -49,6 +49,14 @@ public static partial class Player
                 case "key":
                     Engine.Key = Enum.Parse<KeyCode>(w[1], true);
                     Engine.Frame();
+                    break;
+                case "net":
+                    Application.internetReachability = w[1] switch
+                    {
+                        "on" => NetworkReachability.ReachableViaLocalAreaNetwork,
+                        "off" => NetworkReachability.NotReachable,
+                        _ => throw new ArgumentException(w[1])
+                    };
                     break;
                 case "wait":
                     for (int n = (int)Math.Round(Number(w[1]) / Engine.Step); n > 0 && !Engine.Quit; n--) Engine.Frame();

@@ -260,6 +260,8 @@ public static partial class Player
         nailed.nextButton = ButtonObj("NextBtn", 10f, -2.9f, nailed.gameObject, "OnNextBtn");
         nailed.nextButton.GetComponent<tk2dButton>().enabled = false;
         nailed.rateUsBox = Hidden(SpriteObj("RateUsBox", 0f, 0f, null, 30));
+        ButtonObj("RateUs", -1.2f, -1.5f, nailed.gameObject, "OnRateUs", nailed.rateUsBox, 31);
+        ButtonObj("Later", 1.2f, -1.5f, nailed.gameObject, "OnLater", nailed.rateUsBox, 31);
         Finale();
     }
 

@@ -96,4 +96,16 @@ Application.LoadLevel("9ScrewsFit");
 
 TsAdsManager.showvungleAds();
 	}
+//rate us button onmouseevent: once rated, the box is not shown again.
+public void OnRateUs(){
+TsAdsManager.RateUs();
+PlayerPrefs.SetInt("rated", 1);
+rateUsBox.SetActive(false);
+nextButton.GetComponent<tk2dButton>().enabled = true;
+	}
+//later button onmouseevent.
+public void OnLater(){
+rateUsBox.SetActive(false);
+nextButton.GetComponent<tk2dButton>().enabled = true;
+	}
 }

@@ -40,36 +40,44 @@ public class BuildTests
         Assert.Equal("9ScrewsFit", Application.loadedLevelName);
     }
 
-    /// <summary>Ends the nailing stage at once, as after the last part, with the rate-us state given.</summary>
-    static void FinishNailing(int rated, bool online, int count)
+    /// <summary>Opens the nailing stage again, keeping what is stored, and ends it at once, as after the last part.</summary>
+    static void FinishNailing()
     {
-        Open("8Nailed");
-        PlayerPrefs.SetInt("rated", rated);
-        GameManager.Instance.currentaddnumber = count;
-        if (online) Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        Do("load 8Nailed");
         var item = Find("Thinks").transform.GetChild(0);
         while (item.childCount > 0) item.GetChild(0).parent = null;
         Do("wait 0.1");
     }
 
     [Fact]
-    public void RateUsBoxShowsOnlyOnlineOnOddCountsUntilRated()
+    public void RateUsBoxShowsOnlineOnOddCountsUntilRatedAndItsButtonsCloseIt()
     {
-        FinishNailing(1, true, 0);
-        Assert.True(Get<tk2dButton>("NextBtn").enabled);
-        Assert.False(Shown("RateUsBox"));
-        Assert.Equal(0, PlayerPrefs.GetInt("rateUsCheck"));
-        FinishNailing(0, false, 0);
+        Open("1MainMenu");
+        FinishNailing();
         Assert.True(Get<tk2dButton>("NextBtn").enabled);
         Assert.False(Shown("RateUsBox"));
         Assert.Equal(1, PlayerPrefs.GetInt("rateUsCheck"));
-        FinishNailing(0, true, 0);
+        Open("1MainMenu");
+        Do("net on");
+        FinishNailing();
         Assert.False(Get<tk2dButton>("NextBtn").enabled);
         Assert.True(Shown("RateUsBox"));
-        FinishNailing(0, true, 1);
-        Assert.True(Get<tk2dButton>("NextBtn").enabled);
+        Do("tap Later");
         Assert.False(Shown("RateUsBox"));
-        Assert.Equal(2, PlayerPrefs.GetInt("rateUsCheck"));
+        Assert.True(Get<tk2dButton>("NextBtn").enabled);
+        Assert.Equal(0, PlayerPrefs.GetInt("rated"));
+        FinishNailing();
+        Assert.False(Shown("RateUsBox"));
+        Assert.True(Get<tk2dButton>("NextBtn").enabled);
+        FinishNailing();
+        Assert.True(Shown("RateUsBox"));
+        Assert.Contains("rating page", Output(() => Do("tap RateUs")));
+        Assert.Equal(1, PlayerPrefs.GetInt("rated"));
+        Assert.False(Shown("RateUsBox"));
+        Assert.True(Get<tk2dButton>("NextBtn").enabled);
+        FinishNailing();
+        Assert.False(Shown("RateUsBox"));
+        Assert.True(Get<tk2dButton>("NextBtn").enabled);
     }
 
     static void Nail(float x, float y) => Do("tap NailBtn", "wait 0.5", $"drag Nail {x} {y}", $"drag Hammer {x} {y}", "wait 2.6");

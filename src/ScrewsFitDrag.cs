@@ -106,6 +106,7 @@ public class ScrewsFitDrag : MonoBehaviour {
                     gameObject.transform.localPosition = DummyObj.transform.localPosition;
                     // Child 0 is the fitted look that replaces the now hidden sprite.
                     gameObject.transform.GetChild(0).gameObject.SetActive(true);
+                    break;
                 }
             }
         }

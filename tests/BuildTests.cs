@@ -97,8 +97,12 @@ public class BuildTests
         Assert.Null(Get<ScrewsFitDrag>("Nail"));
         Do("wait 0.2");
         Assert.Equal(new Vector3(-4.5f, 2f), At("Nail"));
+        Find("Pin2").transform.position = new Vector3(1.8f, 2.5f);
         Do("drag Nail 1.5 2.5");
         Assert.Null(Find("Pin0").transform.parent);
+        Assert.Equal(Find("Pinned").transform, Find("Pin2").transform.parent);
+        Assert.Equal(1f, Alpha("Pin2"));
+        Find("Pin2").transform.position = new Vector3(4.5f, 2.5f);
         Assert.Equal(0f, Alpha("Pin0"));
         Assert.Equal(0f, Alpha("Nail"));
         Assert.True(Shown("Fitted"));

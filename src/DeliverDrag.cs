@@ -94,7 +94,7 @@ public class DeliverDrag : MonoBehaviour
             // The truck slot is looked up by the item's name with a "P" prefix, so each item needs
             // a matching slot object.
             GameObject.Find("P" + base.gameObject.name).GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
-            base.gameObject.transform.DOLocalJump(GameObject.Find("P" + base.gameObject.name).transform.localPosition, 1f, 1, 0.5f, false).SetEase<Sequence>(Ease.Linear).OnComplete<Sequence>(delegate {
+            base.gameObject.transform.DOLocalJump(GameObject.Find("P" + base.gameObject.name).transform.localPosition, 1f, 1, 0.5f, false).SetEase(Ease.Linear).OnComplete(delegate {
                 if (DeliverObj.count == 3)
                 {
                     GameObject.Find("EngineSound").GetComponent<AudioSource>().Play();

@@ -40,7 +40,7 @@ public class DeliverObj : MonoBehaviour
 
     private void showNext()
     {
-        GameObject.Find("NextBtn").transform.DOJump(new Vector3(3.62f, -2.62f, 0f), 2f, 1, 0.5f, false).SetEase<Sequence>(Ease.Linear).OnComplete<Sequence>(delegate {
+        GameObject.Find("NextBtn").transform.DOJump(new Vector3(3.62f, -2.62f, 0f), 2f, 1, 0.5f, false).SetEase(Ease.Linear).OnComplete(delegate {
         });
     }
 

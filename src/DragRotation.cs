@@ -71,7 +71,7 @@ public class DragRotation : MonoBehaviour
             if (count > 70)
             {
                 GameObject.Find("ScrewDriver").GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
-                GameObject.Find("ScrewDriver").transform.DOLocalJump(new Vector3(0.7119f, -0.906f, 0f), 1f, 1, 0.5f, false).SetDelay<Sequence>(0f).SetEase<Sequence>(Ease.Linear).OnComplete<Sequence>(delegate {
+                GameObject.Find("ScrewDriver").transform.DOLocalJump(new Vector3(0.7119f, -0.906f, 0f), 1f, 1, 0.5f, false).SetDelay(0f).SetEase(Ease.Linear).OnComplete(delegate {
                     GameObject.Find("ScrewDriver").GetComponent<BoxCollider>().enabled = true;
                     GameObject.Find("ScrewDriver").AddComponent<ScrewsFitDrag>();
                 });

@@ -89,7 +89,7 @@ public class FluffMeDrag : MonoBehaviour
             if (((base.gameObject.transform.position.x > -2.26f) && (base.gameObject.transform.position.y > -2.18f)) && ((base.gameObject.transform.position.x < 2.19f) && (base.gameObject.transform.position.y < -0.05f)))
             {
                 this.OnEnableFalse();
-                base.gameObject.transform.DOLocalJump(GameObject.Find("P" + base.gameObject.name).transform.localPosition, 1f, 1, 0.5f, false).SetEase<Sequence>(Ease.Linear).OnComplete<Sequence>(delegate {
+                base.gameObject.transform.DOLocalJump(GameObject.Find("P" + base.gameObject.name).transform.localPosition, 1f, 1, 0.5f, false).SetEase(Ease.Linear).OnComplete(delegate {
                     GameObject.Find("Brush").SetActive(false);
                     GameObject.Find("PBrush").GetComponent<SpriteRenderer>().enabled = true;
                     GameObject.Find("PBrush").AddComponent<FluffMeDrag>();
@@ -119,9 +119,9 @@ public class FluffMeDrag : MonoBehaviour
                         this.OnEnableFalse();
                         GameObject.Find("BrushSound").GetComponent<AudioSource>().Stop();
                         GameObject.Find("BlowerSound").SetActive(false);
-                        GameObject.Find("NextBtn").transform.DOLocalJump(new Vector3(3.62f, -2.47f, 0f), 2f, 1, 0.5f, false).SetDelay<Sequence>(0.1f).SetEase<Sequence>(Ease.Linear).OnComplete<Sequence>(delegate {
+                        GameObject.Find("NextBtn").transform.DOLocalJump(new Vector3(3.62f, -2.47f, 0f), 2f, 1, 0.5f, false).SetDelay(0.1f).SetEase(Ease.Linear).OnComplete(delegate {
                         });
-                        GameObject.Find("PBrush").transform.DOLocalJump(new Vector3(6.5f, -1.24f, 0f), 2f, 1, 0.5f, false).SetDelay<Sequence>(0.1f).SetEase<Sequence>(Ease.Linear).OnComplete<Sequence>(delegate {
+                        GameObject.Find("PBrush").transform.DOLocalJump(new Vector3(6.5f, -1.24f, 0f), 2f, 1, 0.5f, false).SetDelay(0.1f).SetEase(Ease.Linear).OnComplete(delegate {
                         });
                     }
                 }

@@ -73,7 +73,7 @@ public class ForestObj : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         if (this.BeatCount == 1)
         {
-            iTween.ScaleTo(this.cutt, iTween.Hash(new object[] { "x", 0.8f, "y", 0.8f, "time", 0.05f, "easetype", iTween.EaseType.easeOutElastic }));
+            iTween.ScaleTo(this.cutt, iTween.Hash("x", 0.8f, "y", 0.8f, "time", 0.05f, "easetype", iTween.EaseType.easeOutElastic));
         }
         if (this.BeatCount == 2)
         {
@@ -86,12 +86,12 @@ public class ForestObj : MonoBehaviour
             else
             {
                 this.canvas.SetActive(false);
-                GameObject.Find("NextBtn").transform.DOLocalJump(new Vector3(3.62f, -2.47f, 0f), 2f, 1, 0.5f, false).SetDelay<Sequence>(0.1f).SetEase<Sequence>(Ease.Linear).OnComplete<Sequence>(delegate {
+                GameObject.Find("NextBtn").transform.DOLocalJump(new Vector3(3.62f, -2.47f, 0f), 2f, 1, 0.5f, false).SetDelay(0.1f).SetEase(Ease.Linear).OnComplete(delegate {
                 });
                 GameObject.Find("FinalParticles").transform.GetChild(UnityEngine.Random.Range(0, 4)).gameObject.GetComponent<ParticleSystem>().Play();
                 GameObject.Find("ParSound").GetComponent<AudioSource>().Play();
             }
-            GameObject obj3 = Instantiate<GameObject>(this.PiecePrefab);
+            GameObject obj3 = Instantiate(this.PiecePrefab);
             obj3.transform.localPosition = this.cutt.transform.position;
             // The piece is thrown to the right on a left swing; the right-swing version uses
             // negative x force.
@@ -101,7 +101,7 @@ public class ForestObj : MonoBehaviour
             this.cutt.transform.localScale = new Vector3(0f, 0f, 0f);
             // Lowers the tree by one segment height and then destroys the bottom segment, so the
             // trunk needs enough children for every cut.
-            GameObject.Find("Tree").transform.DOLocalMoveY(GameObject.Find("Tree").transform.localPosition.y - 1.308f, 0.2f, false).SetEase<Tweener>(Ease.Linear).OnComplete<Tweener>(delegate {
+            GameObject.Find("Tree").transform.DOLocalMoveY(GameObject.Find("Tree").transform.localPosition.y - 1.308f, 0.2f, false).SetEase(Ease.Linear).OnComplete(delegate {
                 Destroy(GameObject.Find("Tree").transform.GetChild(0).gameObject);
             });
         }
@@ -143,7 +143,7 @@ public class ForestObj : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         if (this.BeatCount == 1)
         {
-            iTween.ScaleTo(this.cutt, iTween.Hash(new object[] { "x", 0.8f, "y", 0.8f, "time", 0.05f, "easetype", iTween.EaseType.easeOutElastic }));
+            iTween.ScaleTo(this.cutt, iTween.Hash("x", 0.8f, "y", 0.8f, "time", 0.05f, "easetype", iTween.EaseType.easeOutElastic));
         }
         if (this.BeatCount == 2)
         {
@@ -154,18 +154,18 @@ public class ForestObj : MonoBehaviour
             else
             {
                 this.canvas.SetActive(false);
-                GameObject.Find("NextBtn").transform.DOLocalJump(new Vector3(3.62f, -2.47f, 0f), 2f, 1, 0.5f, false).SetDelay<Sequence>(0.1f).SetEase<Sequence>(Ease.Linear).OnComplete<Sequence>(delegate {
+                GameObject.Find("NextBtn").transform.DOLocalJump(new Vector3(3.62f, -2.47f, 0f), 2f, 1, 0.5f, false).SetDelay(0.1f).SetEase(Ease.Linear).OnComplete(delegate {
                 });
                 GameObject.Find("FinalParticles").transform.GetChild(UnityEngine.Random.Range(0, 4)).gameObject.GetComponent<ParticleSystem>().Play();
                 GameObject.Find("ParSound").GetComponent<AudioSource>().Play();
             }
-            GameObject obj3 = Instantiate<GameObject>(this.PiecePrefab);
+            GameObject obj3 = Instantiate(this.PiecePrefab);
             obj3.transform.localPosition = this.cutt.transform.position;
             // Range(-150, -402) gives a value between those bounds, so the piece flies left.
             obj3.GetComponent<Rigidbody2D>().AddForce(new Vector2(UnityEngine.Random.Range(-150f, -402f), UnityEngine.Random.Range(200f, 300f)));
             obj3.GetComponent<Rigidbody2D>().angularVelocity = UnityEngine.Random.Range(100f, 250f);
             this.cutt.transform.localScale = new Vector3(0f, 0f, 0f);
-            GameObject.Find("Tree").transform.DOLocalMoveY(GameObject.Find("Tree").transform.localPosition.y - 1.308f, 0.2f, false).SetEase<Tweener>(Ease.Linear).OnComplete<Tweener>(delegate {
+            GameObject.Find("Tree").transform.DOLocalMoveY(GameObject.Find("Tree").transform.localPosition.y - 1.308f, 0.2f, false).SetEase(Ease.Linear).OnComplete(delegate {
                 Destroy(GameObject.Find("Tree").transform.GetChild(0).gameObject);
             });
         }

@@ -29,7 +29,7 @@ public class ScrewControl : MonoBehaviour
             GameObject.Find("ScrewDriver").GetComponent<BoxCollider>().enabled = false;
             this.gameObject.GetComponent<BoxCollider>().enabled = false;
 
-            GameObject asset = (GameObject)Instantiate(RotaterPrefab);
+            GameObject asset = Instantiate(RotaterPrefab);
             // Gives the clone the prefab's name instead of the "(Clone)" suffix Unity adds.
             asset.name = RotaterPrefab.name;
             asset.transform.position = this.gameObject.transform.position;

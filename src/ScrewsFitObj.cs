@@ -32,7 +32,7 @@ public class ScrewsFitObj : MonoBehaviour {
         // A zero wait still defers the rest to a later frame.
         yield return new WaitForSeconds(0f);
 
-        GameObject Naai = Instantiate(NailPrefab) as GameObject;
+        GameObject Naai = Instantiate(NailPrefab);
         // Drops the "(Clone)" suffix that Instantiate adds, so name checks such as "Gun" in
         // ScrewsFitDrag match the prefab name.
         Naai.name = NailPrefab.name;
@@ -51,7 +51,7 @@ public class ScrewsFitObj : MonoBehaviour {
     {
         yield return new WaitForSeconds(0f);
 
-        GameObject Scree = Instantiate(ScrewPrefab) as GameObject;
+        GameObject Scree = Instantiate(ScrewPrefab);
         Scree.name = ScrewPrefab.name;
 
         Scree.transform.DOLocalJump(GameObject.Find("ScrewLoc").transform.position, 2f, 1, 0.4f)

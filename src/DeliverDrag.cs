@@ -35,7 +35,7 @@ public class DeliverDrag : MonoBehaviour
     private void Start()
     {
         this.Pos = base.transform.localPosition;
-        this.Sort = (base.GetComponent<SpriteRenderer>()).sortingOrder;
+        this.Sort = base.GetComponent<SpriteRenderer>().sortingOrder;
         this.CPosition = base.gameObject.transform.localPosition;
         this.Result = base.gameObject.transform.localPosition;
         this.val = 0f;
@@ -51,7 +51,7 @@ public class DeliverDrag : MonoBehaviour
         // screenPoint is never assigned, so its z is 0 and the grab offset is taken at the
         // camera's depth.
         this.offset = base.gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, this.screenPoint.z));
-        (base.gameObject.GetComponent<SpriteRenderer>()).sortingOrder = 0x37;
+        base.gameObject.GetComponent<SpriteRenderer>().sortingOrder = 55;
         iTween.Pause(base.gameObject);
         GameObject.Find("TouchSound").GetComponent<AudioSource>().Play();
         if (this.ActionDownEvent != null)
@@ -111,7 +111,7 @@ public class DeliverDrag : MonoBehaviour
     private void OnMouseUp()
     {
         Cursor.visible = true;
-        (base.gameObject.GetComponent<SpriteRenderer>()).sortingOrder = this.Sort;
+        base.gameObject.GetComponent<SpriteRenderer>().sortingOrder = this.Sort;
         // Snaps back to the start position on release; a delivered item is already inactive by
         // this point.
         base.gameObject.transform.localPosition = this.CPosition;

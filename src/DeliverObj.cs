@@ -14,7 +14,7 @@ public class DeliverObj : MonoBehaviour
     {
         TsAdsManager.showBanner();
         Screen.orientation = ScreenOrientation.LandscapeLeft;
-        Camera.main.aspect = 1.7708334f;
+        Camera.main.aspect = 1360f / 768f;
         count = 0;
     }
 

@@ -37,10 +37,10 @@ public class DragRotation : MonoBehaviour
     {
         Vector3 position = Camera.main.WorldToScreenPoint(base.transform.position);
         position = Input.mousePosition - position;
-        // 57.29578 converts radians to degrees; baseAngle is the grab angle relative to the
+        // Rad2Deg turns radians into degrees; baseAngle is the grab angle relative to the
         // object's current facing.
-        this.baseAngle = Mathf.Atan2(position.y, position.x) * 57.29578f;
-        this.baseAngle -= Mathf.Atan2(base.transform.right.y, base.transform.right.x) * 57.29578f;
+        this.baseAngle = Mathf.Atan2(position.y, position.x) * Mathf.Rad2Deg;
+        this.baseAngle -= Mathf.Atan2(base.transform.right.y, base.transform.right.x) * Mathf.Rad2Deg;
         if (this.ActionDownEvent != null)
         {
             this.ActionDownEvent();
@@ -51,7 +51,7 @@ public class DragRotation : MonoBehaviour
     {
         Vector3 position = Camera.main.WorldToScreenPoint(base.transform.position);
         position = Input.mousePosition - position;
-        float a = (Mathf.Atan2(position.y, position.x) * 57.29578f) - this.baseAngle;
+        float a = (Mathf.Atan2(position.y, position.x) * Mathf.Rad2Deg) - this.baseAngle;
         // A negative delta means the drag turned clockwise; only that direction rotates, shrinks
         // and counts.
         float num2 = Mathf.DeltaAngle(base.transform.rotation.eulerAngles.z, a);

@@ -30,7 +30,7 @@ public class FluffMeDrag : MonoBehaviour
     private void Start()
     {
         this.Pos = base.transform.localPosition;
-        this.Sort = (base.GetComponent<SpriteRenderer>()).sortingOrder;
+        this.Sort = base.GetComponent<SpriteRenderer>().sortingOrder;
         this.CPosition = base.gameObject.transform.localPosition;
         this.Result = base.gameObject.transform.localPosition;
         this.val = 0f;
@@ -48,7 +48,7 @@ public class FluffMeDrag : MonoBehaviour
         // "PBrush" scrubs it.
         if (base.gameObject.name == "Brush")
         {
-            (base.gameObject.GetComponent<SpriteRenderer>()).sortingOrder = 0x37;
+            base.gameObject.GetComponent<SpriteRenderer>().sortingOrder = 55;
         }
         if (base.gameObject.name == "PBrush")
         {
@@ -136,7 +136,7 @@ public class FluffMeDrag : MonoBehaviour
     private void OnMouseUp()
     {
         Cursor.visible = true;
-        (base.gameObject.GetComponent<SpriteRenderer>()).sortingOrder = this.Sort;
+        base.gameObject.GetComponent<SpriteRenderer>().sortingOrder = this.Sort;
         base.gameObject.transform.localPosition = this.CPosition;
         GameObject.Find("BrushSound").GetComponent<AudioSource>().Stop();
         if (this.ActionUpEvent != null)

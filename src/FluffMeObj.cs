@@ -6,7 +6,7 @@ public class FluffMeObj : MonoBehaviour
     private void Start()
     {
         Screen.orientation = ScreenOrientation.LandscapeLeft;
-        // This scene uses a 3:2 camera aspect, while the others use 1.7708334.
+        // This scene uses a 3:2 camera aspect, while the others use 1360 / 768.
         Camera.main.aspect = 1.5f;
     }
 

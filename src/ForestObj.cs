@@ -20,7 +20,7 @@ public class ForestObj : MonoBehaviour
     {
         TsAdsManager.showBanner();
         Screen.orientation = ScreenOrientation.LandscapeLeft;
-        Camera.main.aspect = 1.7708334f;
+        Camera.main.aspect = 1360f / 768f;
         this.SideLeft = true;
         this.BeatCount = 0;
     }

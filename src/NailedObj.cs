@@ -12,7 +12,7 @@ public class NailedObj : MonoBehaviour {
 	private void Start () {
 		TsAdsManager.hideBanner();
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
-		Camera.main.aspect = 1.7708334f;
+		Camera.main.aspect = 1360f / 768f;
 		counter = 0;
 		Gluecount = 0;
 		// Only the child matching the chosen ThinkNmbr is shown, so parts and outlines must share

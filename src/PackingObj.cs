@@ -7,7 +7,7 @@ public class PackingObj : MonoBehaviour {
 	private void Start () {
 		TsAdsManager.showBanner();
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
-		Camera.main.aspect = 1.7708334f;
+		Camera.main.aspect = 1360f / 768f;
 
 		counter = 0;
 

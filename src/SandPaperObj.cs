@@ -6,7 +6,7 @@ public class SandPaperObj : MonoBehaviour {
     void Start () {
         TsAdsManager.showBanner();
         Screen.orientation = ScreenOrientation.LandscapeLeft;
-        Camera.main.aspect = 1.7708334f;
+        Camera.main.aspect = 1360f / 768f;
 
         // ThinkNmbr picks which PlacedObj child shows, so it must be below that child count.
         GameObject.Find("PlacedObj").transform.GetChild(GameManager.Instance.ThinkNmbr).gameObject.SetActive(true);

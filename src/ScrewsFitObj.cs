@@ -17,7 +17,7 @@ public class ScrewsFitObj : MonoBehaviour {
     {
         TsAdsManager.hideBanner();
         Screen.orientation = ScreenOrientation.LandscapeLeft;
-        Camera.main.aspect = 1.7708334f;
+        Camera.main.aspect = 1360f / 768f;
 
         GameObject.Find("PlacedObj").transform.GetChild(GameManager.Instance.ThinkNmbr).gameObject.SetActive(true);
         countNext = 0;

@@ -17,7 +17,7 @@ public class SelectionObj : MonoBehaviour {
 
         TsAdsManager.hideBanner();
         Screen.orientation = ScreenOrientation.LandscapeLeft;
-        Camera.main.aspect = 1.7708334f;
+        Camera.main.aspect = 1360f / 768f;
 
         // Integer Random.Range excludes the max, so ThinkNmbr is 0 to 3 and custNmbr is 0 or 1.
         ThinkNmbr = Random.Range(0,4); 

@@ -10,7 +10,7 @@ public class TimberCuttingObj : MonoBehaviour {
 
         TsAdsManager.showBanner();
         Screen.orientation = ScreenOrientation.LandscapeLeft;
-        Camera.main.aspect = 1.7708334f;
+        Camera.main.aspect = 1360f / 768f;
 
         // Statics keep their values across scene loads, so both counters are reset on entry.
         Woodcount = 0;

@@ -9,7 +9,7 @@ public class TimberMarkObj : MonoBehaviour {
 
         TsAdsManager.showBanner();
         Screen.orientation = ScreenOrientation.LandscapeLeft;
-        Camera.main.aspect = 1.7708334f;
+        Camera.main.aspect = 1360f / 768f;
 
         // Statics survive scene loads, so the count restarts at zero each time this scene opens.
         Woodcount = 0;

@@ -6,7 +6,7 @@ public class mainmenu : MonoBehaviour {
 private void Start () 
 	{	
 	Screen.orientation = ScreenOrientation.LandscapeLeft;
-		Camera.main.aspect = 1.7708334f;
+		Camera.main.aspect = 1360f / 768f;
 		if (!GameObject.Find ("BgSound").GetComponent<AudioSource> ().isPlaying) {
 			GameObject.Find ("BgSound").GetComponent<AudioSource> ().Play ();
 		}

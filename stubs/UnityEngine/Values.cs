@@ -104,6 +104,7 @@ namespace UnityEngine
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
         public static float Atan2(float y, float x) => MathF.Atan2(y, x);
         public static float Sin(float f) => MathF.Sin(f);
+        public const float Rad2Deg = 57.29578f;
 
         /// <summary>The shortest turn from current to target, in -180 to 180 degrees.</summary>
         public static float DeltaAngle(float current, float target)

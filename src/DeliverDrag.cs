@@ -71,8 +71,8 @@ public class DeliverDrag : MonoBehaviour
 
     private void OnMouseDrag()
     {
-        Vector3 position = new Vector3(Input.mousePosition.x, Input.mousePosition.y, this.screenPoint.z);
-        Vector3 vector2 = Camera.main.ScreenToWorldPoint(position) + this.offset;
+        Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, this.screenPoint.z);
+        Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + this.offset;
         if (this.a == 0)
         {
             this.cPos = base.transform.localPosition;
@@ -82,7 +82,7 @@ public class DeliverDrag : MonoBehaviour
         {
             this.a = 0;
         }
-        base.gameObject.transform.position = new Vector3(vector2.x, vector2.y, 0f);
+        base.gameObject.transform.position = new Vector3(curPosition.x, curPosition.y, 0f);
         // This box in world units is the truck's drop area; releasing the item outside it sends it
         // back to CPosition.
         if (((base.gameObject.transform.position.x > 0.82f) && (base.gameObject.transform.position.y > -1.74f)) && ((base.gameObject.transform.position.x < 2.66f) && (base.gameObject.transform.position.y < -0.2f)))

@@ -22,14 +22,14 @@ public class DeliverObj : MonoBehaviour
     /// Waits before the drive animation, hides the loaded goods, then celebrates and shows the next
     /// button four seconds later.
     /// </summary>
-    public IEnumerator TruckDrive(GameObject obj1)
+    public IEnumerator TruckDrive(GameObject truck)
     {
         yield return new WaitForSeconds(1.5f);
-        obj1.GetComponent<Animator>().enabled = true;
+        truck.GetComponent<Animator>().enabled = true;
         yield return new WaitForSeconds(0.5f);
-        for (int a = 0; a < obj1.transform.childCount; a++)
+        for (int a = 0; a < truck.transform.childCount; a++)
         {
-            obj1.transform.GetChild(a).gameObject.SetActive(false);
+            truck.transform.GetChild(a).gameObject.SetActive(false);
         }
         // Random.Range with int bounds excludes the upper bound, so FinalParticles must have at
         // least four children.
@@ -51,6 +51,6 @@ public class DeliverObj : MonoBehaviour
 
     private void OnNextBtn()
     {
-        UnityEngine.Application.LoadLevel("5WoodCutting");
+        Application.LoadLevel("5WoodCutting");
     }
 }

@@ -51,14 +51,14 @@ public class DragRotation : MonoBehaviour
     {
         Vector3 position = Camera.main.WorldToScreenPoint(base.transform.position);
         position = Input.mousePosition - position;
-        float a = (Mathf.Atan2(position.y, position.x) * Mathf.Rad2Deg) - this.baseAngle;
+        float angle = (Mathf.Atan2(position.y, position.x) * Mathf.Rad2Deg) - this.baseAngle;
         // A negative delta means the drag turned clockwise; only that direction rotates, shrinks
         // and counts.
-        float num2 = Mathf.DeltaAngle(base.transform.rotation.eulerAngles.z, a);
-        if (num2 < 0f)
+        float delta = Mathf.DeltaAngle(base.transform.rotation.eulerAngles.z, angle);
+        if (delta < 0f)
         {
             count++;
-            base.transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, a));
+            base.transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, angle));
             // Each counted step shrinks the bolt by 0.004, so after 70 steps it has shrunk by
             // about 0.28 in each axis.
             base.gameObject.transform.localScale = new Vector2(base.gameObject.transform.localScale.x - 0.004f, base.gameObject.transform.localScale.y - 0.004f);

@@ -70,8 +70,8 @@ public class FluffMeDrag : MonoBehaviour
 
     private void OnMouseDrag()
     {
-        Vector3 position = new Vector3(Input.mousePosition.x, Input.mousePosition.y, this.screenPoint.z);
-        Vector3 vector2 = Camera.main.ScreenToWorldPoint(position) + this.offset;
+        Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, this.screenPoint.z);
+        Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + this.offset;
         if (this.a == 0)
         {
             this.cPos = base.transform.localPosition;
@@ -83,7 +83,7 @@ public class FluffMeDrag : MonoBehaviour
         }
         if (base.gameObject.name == "Brush")
         {
-            base.gameObject.transform.position = new Vector3(vector2.x, vector2.y, 0f);
+            base.gameObject.transform.position = new Vector3(curPosition.x, curPosition.y, 0f);
             // This box in world units is the drop area over the item; entering it swaps the brush
             // for PBrush.
             if (((base.gameObject.transform.position.x > -2.26f) && (base.gameObject.transform.position.y > -2.18f)) && ((base.gameObject.transform.position.x < 2.19f) && (base.gameObject.transform.position.y < -0.05f)))
@@ -99,8 +99,8 @@ public class FluffMeDrag : MonoBehaviour
         if (base.gameObject.name == "PBrush")
         {
             // The scrubbing brush is kept inside the item's area while it is dragged.
-            float x = Mathf.Clamp(vector2.x, -1.65f, 1.68f);
-            float y = Mathf.Clamp(vector2.y, -1.93f, -0.8f);
+            float x = Mathf.Clamp(curPosition.x, -1.65f, 1.68f);
+            float y = Mathf.Clamp(curPosition.y, -1.93f, -0.8f);
             base.gameObject.transform.position = new Vector3(x, y, 0f);
             // a is 0 here only when the brush moved since the last frame, so holding still adds no
             // progress.

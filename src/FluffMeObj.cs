@@ -22,6 +22,6 @@ public class FluffMeObj : MonoBehaviour
 
     private void OnNextBtn()
     {
-        UnityEngine.Application.LoadLevel("7DressMe");
+        Application.LoadLevel("7DressMe");
     }
 }

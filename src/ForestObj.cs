@@ -34,9 +34,9 @@ public class ForestObj : MonoBehaviour
     {
         yield return new WaitForSeconds(0f);
         GameObject.Find("StartBtn").SetActive(false);
-        foreach (GameObject obj2 in this.Btns)
+        foreach (GameObject btn in this.Btns)
         {
-            obj2.GetComponent<Button>().interactable = true;
+            btn.GetComponent<Button>().interactable = true;
         }
     }
 
@@ -48,10 +48,10 @@ public class ForestObj : MonoBehaviour
     public IEnumerator LeftBtnClick()
     {
         yield return new WaitForSeconds(0f);
-        foreach (GameObject obj2 in this.Btns)
+        foreach (GameObject btn in this.Btns)
         {
             // The buttons stay disabled for the whole swing so taps cannot overlap the coroutine.
-            obj2.GetComponent<Button>().interactable = false;
+            btn.GetComponent<Button>().interactable = false;
         }
         this.SideLeft = true;
         // BeatCount cycles 1, 2, 1, 2; odd taps scale up the notch and even taps cut off a log
@@ -91,12 +91,12 @@ public class ForestObj : MonoBehaviour
                 GameObject.Find("FinalParticles").transform.GetChild(UnityEngine.Random.Range(0, 4)).gameObject.GetComponent<ParticleSystem>().Play();
                 GameObject.Find("ParSound").GetComponent<AudioSource>().Play();
             }
-            GameObject obj3 = Instantiate(this.PiecePrefab);
-            obj3.transform.localPosition = this.cutt.transform.position;
+            GameObject piece = Instantiate(this.PiecePrefab);
+            piece.transform.localPosition = this.cutt.transform.position;
             // The piece is thrown to the right on a left swing; the right-swing version uses
             // negative x force.
-            obj3.GetComponent<Rigidbody2D>().AddForce(new Vector2(UnityEngine.Random.Range(150f, 402f), UnityEngine.Random.Range(200f, 300f)));
-            obj3.GetComponent<Rigidbody2D>().angularVelocity = UnityEngine.Random.Range(100f, 250f);
+            piece.GetComponent<Rigidbody2D>().AddForce(new Vector2(UnityEngine.Random.Range(150f, 402f), UnityEngine.Random.Range(200f, 300f)));
+            piece.GetComponent<Rigidbody2D>().angularVelocity = UnityEngine.Random.Range(100f, 250f);
             // Hides the notch until the next odd beat scales it back up.
             this.cutt.transform.localScale = new Vector3(0f, 0f, 0f);
             // Lowers the tree by one segment height and then destroys the bottom segment, so the
@@ -107,9 +107,9 @@ public class ForestObj : MonoBehaviour
         }
         GameObject.Find("CutterMan").GetComponent<Animator>().SetBool("Playing", false);
         yield return new WaitForSeconds(0.5f);
-        foreach (GameObject obj3 in this.Btns)
+        foreach (GameObject btn in this.Btns)
         {
-            obj3.GetComponent<Button>().interactable = true;
+            btn.GetComponent<Button>().interactable = true;
         }
     }
 
@@ -121,9 +121,9 @@ public class ForestObj : MonoBehaviour
     public IEnumerator RightBtnClick()
     {
         yield return new WaitForSeconds(0f);
-        foreach (GameObject obj2 in this.Btns)
+        foreach (GameObject btn in this.Btns)
         {
-            obj2.GetComponent<Button>().interactable = false;
+            btn.GetComponent<Button>().interactable = false;
         }
         this.SideLeft = false;
         if (this.BeatCount < 2)
@@ -159,11 +159,11 @@ public class ForestObj : MonoBehaviour
                 GameObject.Find("FinalParticles").transform.GetChild(UnityEngine.Random.Range(0, 4)).gameObject.GetComponent<ParticleSystem>().Play();
                 GameObject.Find("ParSound").GetComponent<AudioSource>().Play();
             }
-            GameObject obj3 = Instantiate(this.PiecePrefab);
-            obj3.transform.localPosition = this.cutt.transform.position;
+            GameObject piece = Instantiate(this.PiecePrefab);
+            piece.transform.localPosition = this.cutt.transform.position;
             // Range(-150, -402) gives a value between those bounds, so the piece flies left.
-            obj3.GetComponent<Rigidbody2D>().AddForce(new Vector2(UnityEngine.Random.Range(-150f, -402f), UnityEngine.Random.Range(200f, 300f)));
-            obj3.GetComponent<Rigidbody2D>().angularVelocity = UnityEngine.Random.Range(100f, 250f);
+            piece.GetComponent<Rigidbody2D>().AddForce(new Vector2(UnityEngine.Random.Range(-150f, -402f), UnityEngine.Random.Range(200f, 300f)));
+            piece.GetComponent<Rigidbody2D>().angularVelocity = UnityEngine.Random.Range(100f, 250f);
             this.cutt.transform.localScale = new Vector3(0f, 0f, 0f);
             GameObject.Find("Tree").transform.DOLocalMoveY(GameObject.Find("Tree").transform.localPosition.y - 1.308f, 0.2f, false).SetEase(Ease.Linear).OnComplete(delegate {
                 Destroy(GameObject.Find("Tree").transform.GetChild(0).gameObject);
@@ -171,9 +171,9 @@ public class ForestObj : MonoBehaviour
         }
         GameObject.Find("CutterMan").GetComponent<Animator>().SetBool("Playing", false);
         yield return new WaitForSeconds(0.5f);
-        foreach (GameObject obj3 in this.Btns)
+        foreach (GameObject btn in this.Btns)
         {
-            obj3.GetComponent<Button>().interactable = true;
+            btn.GetComponent<Button>().interactable = true;
         }
     }
 
@@ -185,19 +185,19 @@ public class ForestObj : MonoBehaviour
     {
         yield return new WaitForSeconds(0.5f);
         GameObject.Find("CutterMan").GetComponent<Animator>().SetBool("Playing", false);
-        foreach (GameObject obj2 in this.Btns)
+        foreach (GameObject btn in this.Btns)
         {
-            obj2.GetComponent<Button>().interactable = true;
+            btn.GetComponent<Button>().interactable = true;
         }
     }
 
     private void OnReplayBtn()
     {
-        UnityEngine.Application.LoadLevel("3Forest");
+        Application.LoadLevel("3Forest");
     }
 
     private void OnNextBtn()
     {
-        UnityEngine.Application.LoadLevel("4Deliver");
+        Application.LoadLevel("4Deliver");
     }
 }

@@ -16,7 +16,7 @@ public class NailedDrag : MonoBehaviour {
 	int a;
 	float val;
 	bool onetime;
-	GameObject PCutter;
+	GameObject GlueSpot;
 
 	public event System.Action ActionDownEvent;
 	public event System.Action ActionMoveEvent;
@@ -87,16 +87,16 @@ if (ActionDownEvent != null) {
 		}
 		if (this.gameObject.name == "Gun") {
 			for (int i = 0; i < GameObject.Find ("GlueColl").transform.childCount; i++) {
-				PCutter = GameObject.Find ("GlueColl").transform.GetChild (i).gameObject;
-				Dis = Vector2.Distance (gameObject.transform.position, PCutter.transform.position);
+				GlueSpot = GameObject.Find ("GlueColl").transform.GetChild (i).gameObject;
+				Dis = Vector2.Distance (gameObject.transform.position, GlueSpot.transform.position);
 			
 				// A glue spot within 0.2 units counts as glued; it is unparented so it leaves
 				// GlueColl and is not counted again.
 				if (Dis < 0.2f) {
 					
-					PCutter.transform.parent = null;	
-					PCutter.GetComponent<SpriteRenderer> ().color = new Color (1, 1, 1, 0);
-					PCutter.transform.GetChild (0).gameObject.SetActive (true);
+					GlueSpot.transform.parent = null;	
+					GlueSpot.GetComponent<SpriteRenderer> ().color = new Color (1, 1, 1, 0);
+					GlueSpot.transform.GetChild (0).gameObject.SetActive (true);
 	NailedObj.Gluecount++;
 
 					// Exactly four glue spots finish gluing: the gun loses its drag script and

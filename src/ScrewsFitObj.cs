@@ -32,36 +32,36 @@ public class ScrewsFitObj : MonoBehaviour {
         // A zero wait still defers the rest to a later frame.
         yield return new WaitForSeconds(0f);
 
-        GameObject Naai = Instantiate(NailPrefab);
+        GameObject nail = Instantiate(NailPrefab);
         // Drops the "(Clone)" suffix that Instantiate adds, so name checks such as "Gun" in
         // ScrewsFitDrag match the prefab name.
-        Naai.name = NailPrefab.name;
+        nail.name = NailPrefab.name;
 
-        Naai.transform.DOLocalJump(GameObject.Find("NailLoc").transform.position, 2f, 1, 0.4f)
+        nail.transform.DOLocalJump(GameObject.Find("NailLoc").transform.position, 2f, 1, 0.4f)
       .SetDelay(0f)
       .SetEase(Ease.Linear).OnComplete(() => { return; });
 
         yield return new WaitForSeconds(0.45f);
 
-        Naai.AddComponent<ScrewsFitDrag>();
-        Naai.AddComponent<selectEffect>();
+        nail.AddComponent<ScrewsFitDrag>();
+        nail.AddComponent<selectEffect>();
     }
 
     IEnumerator ScrewClick()
     {
         yield return new WaitForSeconds(0f);
 
-        GameObject Scree = Instantiate(ScrewPrefab);
-        Scree.name = ScrewPrefab.name;
+        GameObject screw = Instantiate(ScrewPrefab);
+        screw.name = ScrewPrefab.name;
 
-        Scree.transform.DOLocalJump(GameObject.Find("ScrewLoc").transform.position, 2f, 1, 0.4f)
+        screw.transform.DOLocalJump(GameObject.Find("ScrewLoc").transform.position, 2f, 1, 0.4f)
       .SetDelay(0f)
       .SetEase(Ease.Linear).OnComplete(() => { return; });
 
         yield return new WaitForSeconds(0.45f);
 
-        Scree.AddComponent<ScrewsFitDrag>();
-        Scree.AddComponent<selectEffect>();
+        screw.AddComponent<ScrewsFitDrag>();
+        screw.AddComponent<selectEffect>();
     }
 
     public void NextOk()
